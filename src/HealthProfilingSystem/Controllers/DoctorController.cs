@@ -1,0 +1,17 @@
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using HealthProfilingSystem.Models;
+namespace HealthProfilingSystem.Controllers
+{
+    public class DoctorController : Controller
+    {
+        private SystemDBEntities db = new SystemDBEntities();
+        // GET: Doctor
+        public ActionResult DoctorHome(int id)
+        {
+            var query = db.Doctors.First(x => x.User_id == id);
+            return View(query);
+        }
+    }
+}
