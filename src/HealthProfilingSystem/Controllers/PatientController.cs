@@ -17,7 +17,7 @@ namespace HealthProfilingSystem.Controllers
 
         public ActionResult ViewHistory(int id)
         {
-            return View();
+            return View(db.MedicalRecords.Where(x => x.Patient_id == id).ToList());
         }
     }
 }

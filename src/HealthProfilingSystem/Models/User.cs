@@ -1,0 +1,10 @@
+namespace HealthProfilingSystem.Models
+{
+    public class User
+    {
+        public int Id { get; set; }
+        public string Username { get; set; }
+        public string Password { get; set; }
+        public string Usertype { get; set; }
+    }
+}

@@ -1,0 +1,68 @@
+#!/bin/bash
+# Builds the site, starts it from a copy of its folder on a fresh database, and uses its pages over HTTP.
+cd "$(dirname "$0")/.."
+dotnet build src/HealthProfilingSystem -nologo -v q || exit 1
+export SITE=$(mktemp -d) PORT=${TEST_PORT:-8090}
+cp -r src/HealthProfilingSystem/{bin,Views,App_Data,Global.asax,Web.config} $SITE
+rm -f $SITE/App_Data/SystemDB.sqlite
+setsid ./start.sh > $SITE/site.log 2>&1 &
+trap "kill -- -$!" EXIT
+site=http://127.0.0.1:$PORT jar=$SITE/cookies passed=0 failed=0
+for i in $(seq 60); do curl -sf $site/ > /dev/null && break; sleep 2; done
+
+get() { body=$(curl -sL -b $jar -c $jar "$site$@"); }
+check() { # check NAME TEXT...: the last page holds each TEXT
+  for text in "${@:2}"; do
+    grep -qF -- "$text" <<< "$body" || { echo "FAIL: $1: no '$text'"; failed=$((failed + 1)); return; }
+  done
+  passed=$((passed + 1))
+}
+login() { get /Home/AuthenticateUser -d "Username=$1&Password=$2"; }
+
+get /; check "home links" 'href="/Home/Login"' 'href="/Home/Register"'
+get /Home/About; check about "<h2>About</h2>"
+get /Home/Contact; check contact "<h2>Contact</h2>"
+body=$(csharp -r:$SITE/bin/HealthProfilingSystem.dll -e 'var user = new HealthProfilingSystem.Models.ApplicationUser { UserName = "ann" };
+  var identity = user.GenerateUserIdentityAsync(new Microsoft.AspNet.Identity.UserManager<HealthProfilingSystem.Models.ApplicationUser>()).Result;
+  print(identity.AuthenticationType + " " + identity.Name);')
+check "user identity" "ApplicationCookie ann"
+
+login admin admin; check "admin login" 'href="/Admin/AddDoctor"' 'href="/Admin/SearchPatient"'
+login admin wrong; check "wrong password" "Invalid Password"
+login nobody admin; check "unknown username" "Username does not exist"
+
+printf 'photo' > $SITE/face.png
+get /Admin/ConfirmAddDoctor -F Username=drjo -F Password=pw -F Name="Jo Smith" -F NIC=1 -F Email=jo@mail.org \
+  -F Phone=555 -F Address=Main -F Qualification=MBBS -F Specialization=Cardiology -F Image=@$SITE/face.png
+check "add doctor" "Doctor Added Successfully!"
+ls $SITE/Images/uploads/*face.png > /dev/null && passed=$((passed + 1)) || { echo "FAIL: doctor photo not saved"; failed=$((failed + 1)); }
+get /Admin/ViewDoctors; check "doctor listed" "Jo Smith" "jo@mail.org" 'href="/Admin/EditDoctor/1"'
+get "/Admin/CheckUserName?UserName=drjo"; check "username taken" true
+get "/Admin/CheckUserName?UserName=nobody"; check "username free" false
+login drjo pw; check "doctor home" "Welcome, Jo Smith" "face.png"
+get /Admin/ConfirmEditDoctor/1 -d "Name=Jo Brown&NIC=1&Email=jo@mail.org&Phone=555&Address=Main&Qualification=MD&Specialization=Surgery"
+check "edit doctor" "Edited Successfully!" "Jo Brown"
+get /Admin/SearchDoctor; action=$(grep -o 'action="[^"]*"' <<< "$body" | cut -d'"' -f2)
+get "$action?id=1"; check "search doctor" 'value="Jo Brown"'
+get /Admin/ConfirmDeleteDoctor/1; check "delete doctor" "Doctor Deleted Successfully!"
+grep -q "Jo Brown" <<< "$body" && { echo "FAIL: deleted doctor still listed"; failed=$((failed + 1)); }
+
+get /Home/Register; check register 'action="/Admin/ConfirmAddPatient"' 'name="Domicile"'
+get /Admin/ConfirmAddPatient -F Username=pat -F Password=pw -F Name="Pat Lee" -F NIC=2 -F Email=pat@mail.org \
+  -F Phone=556 -F Address=Oak -F Domicile=Town -F Image=@$SITE/face.png
+check "add patient" "Patient Added Successfully!"
+get /Admin/ViewPatients; check "patient listed" "Pat Lee" 'href="/Admin/DeletePatient/1"'
+login pat pw; check "patient home" "Welcome, Pat Lee" 'href="/Patient/ViewHistory/1"'
+get /Admin/SearchPatientRecord/1; check "search patient" '"Name":"Pat Lee"' '"Domicile":"Town"'
+get /Admin/SearchPatientRecord/9; [ -z "$body" ] && passed=$((passed + 1)) || { echo "FAIL: unknown patient found"; failed=$((failed + 1)); }
+sqlite3 $SITE/App_Data/SystemDB.sqlite "INSERT INTO MedicalRecords (Patient_id, Symptoms, Diagnosis, Clinic, Date)
+  VALUES (1, 'Cough', 'Flu', 'North Clinic', '2026-03-04'), (2, 'Rash', 'Allergy', 'South Clinic', '2026-03-05')"
+get /Patient/ViewHistory/1; check "history" "North Clinic" "Flu" "2026"
+grep -q "South Clinic" <<< "$body" && { echo "FAIL: another patient's record shown"; failed=$((failed + 1)); }
+get /Admin/ConfirmEditPatient/1 -d "Name=Pat Gray&NIC=2&Email=pat@mail.org&Phone=556&Address=Oak&Domicile=City"
+check "edit patient" "Edited Successfully!" "Pat Gray"
+get /Admin/ConfirmDeletePatient/1; check "delete patient" "Patient Deleted Successfully!"
+grep -q "Pat Gray" <<< "$body" && { echo "FAIL: deleted patient still listed"; failed=$((failed + 1)); }
+
+echo "$passed passed, $failed failed"
+[ $failed = 0 ]
