@@ -11,12 +11,12 @@ site=http://127.0.0.1:$PORT jar=$SITE/cookies passed=0 failed=0
 for i in $(seq 60); do curl -sf $site/ > /dev/null && break; sleep 2; done
 
 get() { body=$(curl -sL -b $jar -c $jar "$site$@"); }
-check() { # check NAME TEXT...: the last page holds each TEXT
-  for text in "${@:2}"; do
-    grep -qF -- "$text" <<< "$body" || { echo "FAIL: $1: no '$text'"; failed=$((failed + 1)); return; }
-  done
-  passed=$((passed + 1))
+tally() { # tally NAME COMMAND...: the check passes when COMMAND succeeds
+  if "${@:2}"; then passed=$((passed + 1)); else echo "FAIL: $1"; failed=$((failed + 1)); fi
 }
+holds() { for text; do grep -qF -- "$text" <<< "$body" || return; done; }
+lacks() { ! grep -qF -- "$1" <<< "$body"; }
+check() { tally "$1" holds "${@:2}"; } # check NAME TEXT...: the last page holds each TEXT
 login() { get /Home/AuthenticateUser -d "Username=$1&Password=$2"; }
 
 get /; check "home links" 'href="/Home/Login"' 'href="/Home/Register"'
@@ -35,7 +35,7 @@ printf 'photo' > $SITE/face.png
 get /Admin/ConfirmAddDoctor -F Username=drjo -F Password=pw -F Name="Jo Smith" -F NIC=1 -F Email=jo@mail.org \
   -F Phone=555 -F Address=Main -F Qualification=MBBS -F Specialization=Cardiology -F Image=@$SITE/face.png
 check "add doctor" "Doctor Added Successfully!"
-ls $SITE/Images/uploads/*face.png > /dev/null && passed=$((passed + 1)) || { echo "FAIL: doctor photo not saved"; failed=$((failed + 1)); }
+tally "doctor photo saved" [ -f $SITE/Images/uploads/*face.png ]
 get /Admin/ViewDoctors; check "doctor listed" "Jo Smith" "jo@mail.org" 'href="/Admin/EditDoctor/1"'
 get "/Admin/CheckUserName?UserName=drjo"; check "username taken" true
 get "/Admin/CheckUserName?UserName=nobody"; check "username free" false
@@ -45,7 +45,7 @@ check "edit doctor" "Edited Successfully!" "Jo Brown"
 get /Admin/SearchDoctor; action=$(grep -o 'action="[^"]*"' <<< "$body" | cut -d'"' -f2)
 get "$action?id=1"; check "search doctor" 'value="Jo Brown"'
 get /Admin/ConfirmDeleteDoctor/1; check "delete doctor" "Doctor Deleted Successfully!"
-grep -q "Jo Brown" <<< "$body" && { echo "FAIL: deleted doctor still listed"; failed=$((failed + 1)); }
+tally "deleted doctor unlisted" lacks "Jo Brown"
 
 get /Home/Register; check register 'action="/Admin/ConfirmAddPatient"' 'name="Domicile"'
 get /Admin/ConfirmAddPatient -F Username=pat -F Password=pw -F Name="Pat Lee" -F NIC=2 -F Email=pat@mail.org \
@@ -54,15 +54,15 @@ check "add patient" "Patient Added Successfully!"
 get /Admin/ViewPatients; check "patient listed" "Pat Lee" 'href="/Admin/DeletePatient/1"'
 login pat pw; check "patient home" "Welcome, Pat Lee" 'href="/Patient/ViewHistory/1"'
 get /Admin/SearchPatientRecord/1; check "search patient" '"Name":"Pat Lee"' '"Domicile":"Town"'
-get /Admin/SearchPatientRecord/9; [ -z "$body" ] && passed=$((passed + 1)) || { echo "FAIL: unknown patient found"; failed=$((failed + 1)); }
+get /Admin/SearchPatientRecord/9; tally "unknown patient" [ -z "$body" ]
 sqlite3 $SITE/App_Data/SystemDB.sqlite "INSERT INTO MedicalRecords (Patient_id, Symptoms, Diagnosis, Clinic, Date)
   VALUES (1, 'Cough', 'Flu', 'North Clinic', '2026-03-04'), (2, 'Rash', 'Allergy', 'South Clinic', '2026-03-05')"
 get /Patient/ViewHistory/1; check "history" "North Clinic" "Flu" "2026"
-grep -q "South Clinic" <<< "$body" && { echo "FAIL: another patient's record shown"; failed=$((failed + 1)); }
+tally "history of that patient only" lacks "South Clinic"
 get /Admin/ConfirmEditPatient/1 -d "Name=Pat Gray&NIC=2&Email=pat@mail.org&Phone=556&Address=Oak&Domicile=City"
 check "edit patient" "Edited Successfully!" "Pat Gray"
 get /Admin/ConfirmDeletePatient/1; check "delete patient" "Patient Deleted Successfully!"
-grep -q "Pat Gray" <<< "$body" && { echo "FAIL: deleted patient still listed"; failed=$((failed + 1)); }
+tally "deleted patient unlisted" lacks "Pat Gray"
 
 echo "$passed passed, $failed failed"
 [ $failed = 0 ]
