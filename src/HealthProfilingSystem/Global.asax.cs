@@ -1,3 +1,4 @@
+using System.Security.Principal;
 using System.Web.Mvc;
 using System.Web.Routing;
 using HealthProfilingSystem.Controllers;
@@ -14,6 +15,12 @@ namespace HealthProfilingSystem
             DependencyResolver.SetResolver(
                 type => type == typeof(AdminController) ? new AdminController(new ESystemAdmin()) : null,
                 type => new object[0]);
+        }
+
+        protected void Application_PostAuthenticateRequest()
+        {
+            if (Request.IsAuthenticated)
+                Context.User = new GenericPrincipal(User.Identity, new[] { new SystemDBEntities().Users.Find(int.Parse(User.Identity.Name))?.Usertype });
         }
     }
 }

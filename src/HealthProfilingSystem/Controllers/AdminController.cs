@@ -4,12 +4,15 @@ using System.Web;
 using System.Web.Mvc;
 using HealthProfilingSystem.Models;
 using System.IO;
+using System.Web.Helpers;
 
 namespace HealthProfilingSystem.Controllers
 {
+    [Authorize(Roles = "Admin")]
     public class AdminController : Controller
     {
         private SystemDBEntities db = new SystemDBEntities();
+        private static string[] imageTypes = { ".jpg", ".jpeg", ".png", ".gif", ".bmp" };
         private ISystemAdmin sa;
 
         public AdminController(ESystemAdmin isa)
@@ -47,6 +50,7 @@ namespace HealthProfilingSystem.Controllers
             return View(pt);
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult ConfirmDeleteDoctor(int id)
         {
             sa.IConfirmDeleteDoctor(id);
@@ -55,6 +59,7 @@ namespace HealthProfilingSystem.Controllers
 
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult ConfirmDeletePatient(int id)
         {
             sa.IConfirmDeletePatient(id);
@@ -114,6 +119,7 @@ namespace HealthProfilingSystem.Controllers
             return View();
         }
 
+        [AllowAnonymous]
         public ActionResult AddPatient()
         {
             return View();
@@ -129,7 +135,7 @@ namespace HealthProfilingSystem.Controllers
             User userr = new User();
             var image = Request["Image"];
             userr.Username = Request["Username"];
-            userr.Password = Request["Password"];
+            userr.Password = Crypto.HashPassword(Request["Password"]);
             userr.Usertype = "Doctor";
             db.Users.Add(userr);
             db.SaveChanges();
@@ -162,7 +168,7 @@ namespace HealthProfilingSystem.Controllers
 
             for (int i = 0; i < Request.Files.Count; i++)
             {
-                
+                if (imageTypes.Contains(Path.GetExtension(Request.Files[i].FileName).ToLower()))
                 {
                     doc.Image = today + Path.GetFileName(Request.Files[i].FileName);
                     Request.Files[i].SaveAs(imagePath + today + Path.GetFileName(Request.Files[i].FileName));
@@ -185,13 +191,13 @@ namespace HealthProfilingSystem.Controllers
             return RedirectToAction("AddDoctor", "Admin");
         }
 
-        [HttpPost]
+        [HttpPost, AllowAnonymous]
         public ActionResult ConfirmAddPatient()
         {
             User userr = new User();
             var image = Request["Image"];
             userr.Username = Request["Username"];
-            userr.Password = Request["Password"];
+            userr.Password = Crypto.HashPassword(Request["Password"]);
             userr.Usertype = "Patient";
             db.Users.Add(userr);
             db.SaveChanges();
@@ -227,7 +233,7 @@ namespace HealthProfilingSystem.Controllers
 
             for (int i = 0; i < Request.Files.Count; i++)
             {
-
+                if (imageTypes.Contains(Path.GetExtension(Request.Files[i].FileName).ToLower()))
                 {
                     pat.Image = today + Path.GetFileName(Request.Files[i].FileName);
                     Request.Files[i].SaveAs(imagePath + today + Path.GetFileName(Request.Files[i].FileName));
@@ -248,6 +254,7 @@ namespace HealthProfilingSystem.Controllers
             return RedirectToAction("AddPatient", "Admin");
         }
 
+        [AllowAnonymous]
         public JsonResult CheckUserName()
         {
            

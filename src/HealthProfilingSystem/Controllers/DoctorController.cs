@@ -10,6 +10,7 @@ namespace HealthProfilingSystem.Controllers
         // GET: Doctor
         public ActionResult DoctorHome(int id)
         {
+            if (User.Identity.Name != id.ToString()) return new HttpUnauthorizedResult();
             var query = db.Doctors.First(x => x.User_id == id);
             return View(query);
         }

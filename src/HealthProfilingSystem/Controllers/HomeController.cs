@@ -2,6 +2,8 @@ using System;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
+using System.Web.Helpers;
+using System.Web.Security;
 using HealthProfilingSystem.Models;
 
 namespace HealthProfilingSystem.Controllers
@@ -36,8 +38,9 @@ namespace HealthProfilingSystem.Controllers
             {
                 if(value.Username.Equals(username))
                 {
-                    if(value.Password.Equals(password))
+                    if(Crypto.VerifyHashedPassword(value.Password, password ?? ""))
                     {
+                        FormsAuthentication.SetAuthCookie(value.Id.ToString(), false);
 
                         msg = value.Usertype;
                         ViewBag.msg = msg;

@@ -11,12 +11,14 @@ namespace HealthProfilingSystem.Controllers
         // GET: Patient
         public ActionResult PatientHome(int id)
         {
+            if (User.Identity.Name != id.ToString()) return new HttpUnauthorizedResult();
             var query = db.Patients.First(x => x.User_id == id);
             return View(query);
         }
 
         public ActionResult ViewHistory(int id)
         {
+            if (db.Patients.Find(id)?.User_id.ToString() != User.Identity.Name) return new HttpUnauthorizedResult();
             return View(db.MedicalRecords.Where(x => x.Patient_id == id).ToList());
         }
     }
