@@ -133,7 +133,6 @@ namespace HealthProfilingSystem.Controllers
         public ActionResult ConfirmAddDoctor()
         {
             User userr = new User();
-            var image = Request["Image"];
             userr.Username = Request["Username"];
             userr.Password = Crypto.HashPassword(Request["Password"]);
             userr.Usertype = "Doctor";
@@ -195,7 +194,6 @@ namespace HealthProfilingSystem.Controllers
         public ActionResult ConfirmAddPatient()
         {
             User userr = new User();
-            var image = Request["Image"];
             userr.Username = Request["Username"];
             userr.Password = Crypto.HashPassword(Request["Password"]);
             userr.Usertype = "Patient";
